@@ -99,7 +99,7 @@ namespace customcldr
 
         private string Unzip(string fileName)
         {
-            String useTarget = fileName.Replace(".zip", "\\");
+            String useTarget = fileName.Replace(".zip", Path.DirectorySeparatorChar.ToString());
             try
             {
                 ionic.utils.zip.ZipFile zip = ionic.utils.zip.ZipFile.Read(fileName, false);
@@ -111,7 +111,7 @@ namespace customcldr
                 return null;
             }
 
-            return useTarget+"main\\";
+            return useTarget+"main"+Path.DirectorySeparatorChar;
         }
 
         private static void ReportException(String kind, Exception ex)

@@ -124,13 +124,13 @@ Console.WriteLine(cldr.ToString());
 
         /// <summary>
         /// Needs strFiles from SetCldrFiles; the locale is built from the full path and the bare
-        /// file name after the last backslash.
+        /// file name after the last path separator.
         /// </summary>
         internal void LoadCultureList() {
             cultures = new CldrLocaleList(this.uiLanguage.Text);
             for (int i = 0; i < this.strFiles.Length; ++i) {
                 String s = this.strFiles[i];
-                int j = s.LastIndexOf('\\');
+                int j = s.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 if (j > 0) {
                     s = s.Substring(j + 1);
                 }
