@@ -1,0 +1,44 @@
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace customcldr.Tests
+{
+    public class MainFormTests
+    {
+        [Fact]
+        public void ListsUnknownLocalesWithEnglishNamesAndNeverRoot()
+        {
+            MainForm form = Ldml.ListedForm();
+
+            Assert.Equal(new[] { "xx\t\tXxish", "xx-Hebr\t\tXxish (Hebrew)", "xx-YY\t\tXxish (Yyland)" }, Ldml.Listed(form));
+            Assert.Equal("Locales: 3", form.Controls["cntLoc"].Text);
+        }
+
+        [Fact]
+        public void MergeTakesLanguageAndRegionAndRegistersTheFilledNames()
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            ((ComboBox)form.Controls["MergeLanguageList"]).SelectedItem = new CultureInfo("fr-FR");
+            ((ComboBox)form.Controls["MergeRegionList"]).SelectedItem = new CultureInfo("ja-JP");
+
+            Assert.Equal("fr-JP", form.Controls["MergeResult"].Text);
+            Assert.Equal("French (Japan)", form.Controls["MergeEnglishName"].Text);
+            Assert.Equal("Japan", form.Controls["MergeEnglishRegion"].Text);
+            Assert.Equal("???", form.Controls["MergeNativeRegion"].Text);
+            Assert.Equal("français (???)", form.Controls["MergeNativeName"].Text);
+
+            form.Controls["MergeNativeRegion"].Text = "Japon";
+            form.Controls["MergeNativeName"].Text = "français (Japon)";
+            ((Button)form.Controls["Merge"]).PerformClick();
+            form.Close();
+
+            string registered = File.ReadAllText(Path.Combine("Globalization", "fr-JP.xml"));
+            Assert.Contains("<CultureNativeName>français (Japon)</CultureNativeName>", registered);
+            Assert.Contains("<RegionNativeName>Japon</RegionNativeName>", registered);
+            Assert.Contains("<CultureEnglishName>French (Japan)</CultureEnglishName>", registered);
+        }
+    }
+}
