@@ -43,7 +43,7 @@ namespace customcldr {
             // Preselecting an entry raises SelectedIndexChanged, which starts loading that
             // version's files straight away.
             if (i > 0) {
-                this.versions.SetSelected(i - 2, true);
+                this.versions.SetSelected(i - 1, true);
             }
         }
 

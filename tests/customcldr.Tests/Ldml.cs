@@ -61,12 +61,15 @@ namespace customcldr.Tests
             return form;
         }
 
-        internal static List<string> Listed(MainForm form)
+        /// <summary>
+        /// The listed entries, whole or, with namesOnly, up to the first tab.
+        /// </summary>
+        internal static List<string> Listed(MainForm form, bool namesOnly = false)
         {
             List<string> names = new List<string>();
             foreach (object item in ((ListBox)form.Controls["Locales"]).Items)
             {
-                names.Add(item.ToString());
+                names.Add(namesOnly ? item.ToString().Split('\t')[0] : item.ToString());
             }
             return names;
         }

@@ -17,6 +17,44 @@ namespace customcldr.Tests
         }
 
         [Fact]
+        public void FiltersAddAndRemoveLocalesAndNeverShowRoot()
+        {
+            MainForm form = Ldml.ListedForm();
+            CheckBox system = (CheckBox)form.Controls["systemLocales"];
+            CheckBox registered = (CheckBox)form.Controls["existingLocales"];
+            CheckBox neutrals = (CheckBox)form.Controls["allowNeutrals"];
+
+            neutrals.Checked = false;
+            Assert.Equal(new[] { "xx-YY" }, Ldml.Listed(form, true));
+
+            // Mono reports en, fr and fr-FR as installed system cultures, all neutral.
+            neutrals.Checked = true;
+            system.Checked = true;
+            Assert.Equal(new[] { "xx", "xx-Hebr", "xx-YY" }, Ldml.Listed(form, true));
+            system.Checked = false;
+            registered.Checked = true;
+            Assert.Equal(new[] { "xx", "xx-Hebr", "xx-YY" }, Ldml.Listed(form, true));
+            system.Checked = true;
+            Assert.Equal(new[] { "en", "fr", "fr-FR", "xx", "xx-Hebr", "xx-YY" }, Ldml.Listed(form, true));
+            Assert.Equal("Locales: 6", form.Controls["cntLoc"].Text);
+
+            ListBox locales = (ListBox)form.Controls["Locales"];
+            locales.SetSelected(0, true);
+            locales.SetSelected(2, true);
+            Assert.Equal("Selected: 2", form.Controls["cntsel"].Text);
+        }
+
+        [Fact]
+        public void DisplayLanguageRenamesTheLocales()
+        {
+            MainForm form = Ldml.ListedForm();
+
+            form.Controls["uiLanguage"].Text = "fr";
+
+            Assert.Equal(new[] { "xx\t\txxois", "xx-Hebr\t\txxois (hébreu)", "xx-YY\t\txxois (Yyterre)" }, Ldml.Listed(form));
+        }
+
+        [Fact]
         public void MergeTakesLanguageAndRegionAndRegistersTheFilledNames()
         {
             MainForm form = new MainForm();
