@@ -48,5 +48,19 @@ namespace customcldr.Tests
             Assert.True(File.Exists("http___127.0.0.1_" + site + "_1.1_core.zip"));
             Assert.Equal(new[] { "xx", "xx-Hebr", "xx-YY" }, Ldml.Listed(form, true));
         }
+
+        [Fact]
+        public void ASavedFileThatIsNoZipIsFetchedAgain()
+        {
+            string site = "site" + Guid.NewGuid().ToString("N");
+            Publish(site + "/1.0", true);
+            File.WriteAllText("http___127.0.0.1_" + site + "_1.0_core.zip", "<html>cut off</html>");
+            MainForm form = new MainForm();
+
+            form.Controls["URLTextBox"].Text = "http://127.0.0.1/" + site + "/";
+
+            Assert.Equal(0, ((ListBox)form.Controls["versions"]).SelectedIndex);
+            Assert.Equal(new[] { "xx", "xx-Hebr", "xx-YY" }, Ldml.Listed(form, true));
+        }
     }
 }
