@@ -184,7 +184,11 @@ Console.WriteLine(cldr.ToString());
         }
 
         void HelpLabel_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e) {
-            Process.Start("help.txt");
+            // Mono's Process.Start never hands a document to xdg-open, so off Windows call it directly.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "help.txt");
+            else
+                Process.Start("help.txt");
         }
 
         void MergeLanguageList_SelectedIndexChanged(Object sender, EventArgs e) {

@@ -1,5 +1,9 @@
+using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -77,6 +81,36 @@ namespace customcldr.Tests
             Assert.Contains("<CultureNativeName>français (Japon)</CultureNativeName>", registered);
             Assert.Contains("<RegionNativeName>Japon</RegionNativeName>", registered);
             Assert.Contains("<CultureEnglishName>French (Japan)</CultureEnglishName>", registered);
+        }
+
+        [Fact]
+        public void HelpHandsTheShippedHelpTextToTheOpener()
+        {
+            // A stand-in xdg-open, first on PATH, records its argument and that file's first line.
+            string opener = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string record = Path.Combine(opener, "record");
+            Directory.CreateDirectory(opener);
+            File.WriteAllText(Path.Combine(opener, "xdg-open"),
+                "#!/bin/sh\n{ echo \"$1\"; head -n 1 \"$1\"; } > " + record + ".part && mv " + record + ".part " + record + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(opener, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", opener + ":" + path);
+            try
+            {
+                LinkLabel help = (LinkLabel)new MainForm().Controls["HelpLabel"];
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(help, new object[] { new LinkLabelLinkClickedEventArgs(help.Links[0]) });
+
+                for (int wait = 0; wait < 50 && !File.Exists(record); ++wait)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.Equal(new[] { "help.txt", "CLDR Custom Locale Import" }, File.ReadAllLines(record));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
     }
 }
