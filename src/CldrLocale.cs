@@ -108,9 +108,10 @@ namespace customcldr
 				culture = CultureInfo.GetCultureInfo(strLocaleName);
 				IsInstalledLocale = true;
 
-				// A culture that is installed but not user-custom counts as a system locale.
-				// Register then builds a replacement for it instead of a new culture.
-				if ((culture.CultureTypes & CultureTypes.UserCustomCulture ) == 0) 
+				// A culture that is installed but not user-custom, or that replaces a built-in one,
+				// counts as a system locale. Register then builds a replacement for it instead of a
+				// new culture.
+				if ((culture.CultureTypes & CultureTypes.UserCustomCulture ) == 0 || (culture.CultureTypes & CultureTypes.ReplacementCultures) != 0) 
 				{
 					IsSystemLocale = true;
 				}
@@ -503,17 +504,20 @@ namespace customcldr
 				}
 			}
 
-			// The parsed subtags are written as the ISO names as they stand. The Windows
-			// three-letter names are set only for non-replacement cultures.
+			// The parsed subtags are written as the ISO names. A two-letter language or region
+			// known to the installed culture or region takes its three-letter names from there;
+			// otherwise the subtag stands as it is. The Windows three-letter names are set only
+			// for non-replacement cultures.
 			carib.TwoLetterISOLanguageName = strLanguage;
 
 			if (strSublanguage == null || strSublanguage == "")
 			{
-				carib.ThreeLetterISOLanguageName = strLanguage;
+				string strThreeLetterLanguage = culture.TwoLetterISOLanguageName == strLanguage ? culture.ThreeLetterISOLanguageName : strLanguage;
+				carib.ThreeLetterISOLanguageName = strThreeLetterLanguage;
 
 				if (!IsSystemLocale)
 				{
-					carib.ThreeLetterWindowsLanguageName = strLanguage.ToUpper();
+					carib.ThreeLetterWindowsLanguageName = strThreeLetterLanguage.ToUpper();
 				}
 			}
 			else 
@@ -529,12 +533,13 @@ namespace customcldr
 
 			if (!IsNeutralLocale && strRegion != null && strRegion != "")
 			{
+				bool bKnownRegion = region.TwoLetterISORegionName == strRegion;
 				carib.TwoLetterISORegionName = strRegion;
-				carib.ThreeLetterISORegionName = strRegion;
+				carib.ThreeLetterISORegionName = bKnownRegion ? region.ThreeLetterISORegionName : strRegion;
 				
 				if (!IsSystemLocale)
 				{
-					carib.ThreeLetterWindowsRegionName = strRegion;
+					carib.ThreeLetterWindowsRegionName = bKnownRegion ? region.ThreeLetterWindowsRegionName : strRegion;
 				}
 
 			}

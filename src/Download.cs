@@ -132,7 +132,7 @@ namespace customcldr
             String request = "GET " + pageUri + " HTTP/1.1\r\nHost: " + pageUri.Host + "\r\nConnection: Close\r\n\r\n";
             Byte[] requestBytes = ascii.GetBytes(request);
             Byte[] receiveBuffer = new Byte[256];
-            String strGetUpPage = null;
+            String strGetUpPage = "";
 
             try
             {
@@ -143,12 +143,13 @@ namespace customcldr
                 foreach (IPAddress address in hostEntry.AddressList)
                 {
                     IPEndPoint endPoint = new IPEndPoint(address, port);
-                    socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                    socket = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                     socket.Connect(endPoint);
 
                     if (socket.Connected)
                     {
                         socket.Send(requestBytes, requestBytes.Length, SocketFlags.None);
+                        break;
                     }
                     else
                     {
@@ -166,6 +167,7 @@ namespace customcldr
                     received = socket.Receive(receiveBuffer, receiveBuffer.Length, SocketFlags.None);
                     strGetUpPage += ascii.GetString(receiveBuffer, 0, received);
                 }
+                socket.Close();
             }
             catch (SocketException ex)
             {
@@ -211,12 +213,13 @@ namespace customcldr
                 foreach (IPAddress address in hostEntry.AddressList)
                 {
                     IPEndPoint endPoint = new IPEndPoint(address, port);
-                    socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                    socket = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                     socket.Connect(endPoint);
 
                     if (socket.Connected)
                     {
                         socket.Send(requestBytes, requestBytes.Length, SocketFlags.None);
+                        break;
                     }
                     else
                     {
@@ -278,14 +281,16 @@ namespace customcldr
                 }
 
                 Console.WriteLine("using temp file " + useFileName);
-                FileStream fileStream = File.OpenWrite(useFileName);
-                while (received > 0)
+                using (FileStream fileStream = File.Create(useFileName))
                 {
-                    fileStream.Write(receiveBuffer, bodyStart, received - bodyStart);
-                    bodyStart = 0;
-                    received = socket.Receive(receiveBuffer, receiveBuffer.Length, SocketFlags.None);
+                    while (received > 0)
+                    {
+                        fileStream.Write(receiveBuffer, bodyStart, received - bodyStart);
+                        bodyStart = 0;
+                        received = socket.Receive(receiveBuffer, receiveBuffer.Length, SocketFlags.None);
+                    }
                 }
-                fileStream.Close();
+                socket.Close();
             }
             catch (SocketException ex)
             {

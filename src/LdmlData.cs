@@ -111,8 +111,7 @@ namespace customcldr
 
                         // Use narrow for shortest
                         ss = GetNodeText(node,
-                            "dayWidth[@type='stand-alone']/day[@type='" + days[i] +
-                            "']/dayWidth[@type='narrow']/day[@type='" + days[i] + "']");
+                            "days/dayContext[@type='stand-alone']/dayWidth[@type='narrow']/day[@type='" + days[i] + "']");
                         if (ss != string.Empty)
                         {
                             sDayNames[i] = ss;
@@ -166,7 +165,7 @@ namespace customcldr
                         "dateFormatLength[@type='long']/dateFormat/pattern");
                     if (!string.IsNullOrEmpty(ss))
                     {
-                        ss.Replace('E', 'g');
+                        ss = ss.Replace('E', 'g');
                         greg.LongDatePattern = ss;
                     }
 
@@ -178,7 +177,7 @@ namespace customcldr
                         "dateFormatLength[@type='short']/dateFormat/pattern");
                     if (!string.IsNullOrEmpty(ss))
                     {
-                        ss.Replace('E', 'g');
+                        ss = ss.Replace('E', 'g');
                         greg.ShortDatePattern = ss;
                     }
                 }

@@ -48,7 +48,10 @@ namespace customcldr {
         }
 
         void versions_SelectedIndexChanged(Object sender, EventArgs e) {
-            this.SetVersion(this.versions.SelectedIndex);
+            // Clearing the list drops the selection and raises this with index -1.
+            if (this.versions.SelectedIndex >= 0) {
+                this.SetVersion(this.versions.SelectedIndex);
+            }
         }
 
         /// <summary>
@@ -109,7 +112,7 @@ namespace customcldr {
         /// </summary>
         internal void RefreshCultureList() {
             this.Locales.Items.Clear();
-            for (int i = 0; i < this.cultures.Count; ++i) {
+            for (int i = 0; this.cultures != null && i < this.cultures.Count; ++i) {
                 CldrLocale cldr = (CldrLocale)this.cultures[i];
                 if (cldr.IsSystemLocale && !this.systemLocales.Checked) continue;
                 if (cldr.IsInstalledLocale && !this.existingLocales.Checked) continue;
@@ -123,12 +126,12 @@ Console.WriteLine(cldr.ToString());
         }
 
         /// <summary>
-        /// Needs strFiles from SetCldrFiles; the locale is built from the full path and the bare
-        /// file name after the last path separator.
+        /// Takes strFiles from SetCldrFiles, and lists nothing before them; the locale is built from
+        /// the full path and the bare file name after the last path separator.
         /// </summary>
         internal void LoadCultureList() {
             cultures = new CldrLocaleList(this.uiLanguage.Text);
-            for (int i = 0; i < this.strFiles.Length; ++i) {
+            for (int i = 0; this.strFiles != null && i < this.strFiles.Length; ++i) {
                 String s = this.strFiles[i];
                 int j = s.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 if (j > 0) {
@@ -264,6 +267,7 @@ Console.WriteLine(cldr.ToString());
         void Merge_Click(Object sender, EventArgs e) {
             sysglobl.CultureInfo language = (sysglobl.CultureInfo)MergeLanguageList.SelectedItem;
             sysglobl.CultureInfo regionCi = (sysglobl.CultureInfo)MergeRegionList.SelectedItem;
+            if (language == null || regionCi == null) return;
             sysglobl.RegionInfo region = new sysglobl.RegionInfo(regionCi.Name);
             try {
                 // GetCultureInfo throws ArgumentException for an unknown name; that exception

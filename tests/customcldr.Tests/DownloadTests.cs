@@ -47,6 +47,13 @@ namespace customcldr.Tests
             Assert.Equal(1, versions.SelectedIndex);
             Assert.True(File.Exists("http___127.0.0.1_" + site + "_1.1_core.zip"));
             Assert.Equal(new[] { "xx", "xx-Hebr", "xx-YY" }, Ldml.Listed(form, true));
+
+            // An IPv6 address is reached too, and a site that can't be reached leaves no versions.
+            form.Controls["URLTextBox"].Text = "http://[::1]/" + site + "/";
+            Assert.Equal(1, versions.SelectedIndex);
+            Assert.True(File.Exists("http___[__1]_" + site + "_1.1_core.zip"));
+            form.Controls["URLTextBox"].Text = "http://127.0.0.2/" + site + "/";
+            Assert.Equal(0, versions.Items.Count);
         }
 
         [Fact]

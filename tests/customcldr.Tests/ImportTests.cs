@@ -46,6 +46,33 @@ namespace customcldr.Tests
             Assert.Equal("Neutral", Registered("xx", "@modifiers"));
             Assert.Equal("Hebr;", Registered("xx-Hebr", "m_scripts"));
             Assert.Equal("True", Registered("xx-Hebr", "IsRightToLeft"));
+
+            // A known language and region give their three-letter names.
+            Directory.CreateDirectory("known");
+            File.WriteAllText(Path.Combine("known", "fr_BR.xml"), "<ldml/>");
+            CldrLocale known = new CldrLocale(Path.GetFullPath(Path.Combine("known", "fr_BR.xml")), "fr_BR.xml");
+            CldrLocaleList.LocaleList.Add(known);
+            known.Register();
+            Assert.Equal("fra", Registered("fr-BR", "ThreeLetterISOLanguageName"));
+            Assert.Equal("FRA", Registered("fr-BR", "ThreeLetterWindowsLanguageName"));
+            Assert.Equal("BRA", Registered("fr-BR", "ThreeLetterISORegionName"));
+            Assert.Equal("BRA", Registered("fr-BR", "ThreeLetterWindowsRegionName"));
+        }
+
+        [Fact]
+        public void GregorianDataGivesShortestDayNamesAndTheLongDatePattern()
+        {
+            string file = Path.GetFullPath("gregorian.xml");
+            File.WriteAllText(file, "<ldml><dates><calendars><calendar type='gregorian'><days>"
+                + "<dayContext type='format'><dayWidth type='wide'><day type='sun'>Sunday</day></dayWidth></dayContext>"
+                + "<dayContext type='stand-alone'><dayWidth type='narrow'><day type='sun'>S</day><day type='mon'>M</day></dayWidth></dayContext>"
+                + "</days><dateFormats><dateFormatLength type='long'><dateFormat><pattern>EEEE d MMMM y</pattern></dateFormat></dateFormatLength></dateFormats>"
+                + "</calendar></calendars></dates></ldml>");
+
+            DateTimeFormatInfo dtfi = new LdmlData(file).UpdateGregorian(null);
+
+            Assert.Equal(new[] { "S", "M" }, new[] { dtfi.ShortestDayNames[0], dtfi.ShortestDayNames[1] });
+            Assert.Equal("gggg d MMMM y", dtfi.LongDatePattern);
         }
 
         [Theory]

@@ -23,6 +23,11 @@ namespace customcldr.Tests
         [Fact]
         public void FiltersAddAndRemoveLocalesAndNeverShowRoot()
         {
+            // Before any locale list is downloaded, a filter lists nothing.
+            MainForm early = new MainForm();
+            ((CheckBox)early.Controls["systemLocales"]).Checked = true;
+            Assert.Empty(Ldml.Listed(early));
+
             MainForm form = Ldml.ListedForm();
             CheckBox system = (CheckBox)form.Controls["systemLocales"];
             CheckBox registered = (CheckBox)form.Controls["existingLocales"];
@@ -51,6 +56,11 @@ namespace customcldr.Tests
         [Fact]
         public void DisplayLanguageRenamesTheLocales()
         {
+            // Before any locale list is downloaded, the display language lists nothing.
+            MainForm early = new MainForm();
+            early.Controls["uiLanguage"].Text = "fr";
+            Assert.Empty(Ldml.Listed(early));
+
             MainForm form = Ldml.ListedForm();
 
             form.Controls["uiLanguage"].Text = "fr";
@@ -63,6 +73,8 @@ namespace customcldr.Tests
         {
             MainForm form = new MainForm();
             form.Show();
+            // With nothing chosen, Merge does nothing.
+            ((Button)form.Controls["Merge"]).PerformClick();
             ((ComboBox)form.Controls["MergeLanguageList"]).SelectedItem = new CultureInfo("fr-FR");
             ((ComboBox)form.Controls["MergeRegionList"]).SelectedItem = new CultureInfo("ja-JP");
 
