@@ -3,7 +3,7 @@ using System.Collections;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
-using sysglobl = global::System.Globalization;
+using System.Globalization;
 
 namespace customcldr {
     public partial class MainForm : Form {
@@ -169,7 +169,7 @@ Console.WriteLine(cldr.ToString());
             }
             // Cached culture data is cleared so that the lists rebuilt below can see the newly
             // registered cultures.
-            sysglobl.CultureInfo.InvariantCulture.ClearCachedData();
+            CultureInfo.InvariantCulture.ClearCachedData();
             MessageBox.Show(cnt_ok.ToString() + " locales were imported", "Task Complete", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             if (cnt_bad > 0) {
                 MessageBox.Show(cnt_bad.ToString() + " locales failed", "Task Not Complete", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -207,8 +207,8 @@ Console.WriteLine(cldr.ToString());
         /// the second, e.g. "fr-FR" with "de-CH" gives "fr-CH".
         /// </summary>
         void FixMergeLocaleName() {
-            sysglobl.CultureInfo language = (sysglobl.CultureInfo)MergeLanguageList.SelectedItem;
-            sysglobl.CultureInfo region = (sysglobl.CultureInfo)MergeRegionList.SelectedItem;
+            CultureInfo language = (CultureInfo)MergeLanguageList.SelectedItem;
+            CultureInfo region = (CultureInfo)MergeRegionList.SelectedItem;
             if (language != null && region != null) {
                 String s = language.Name;
                 int i = s.LastIndexOf('-');
@@ -224,7 +224,7 @@ Console.WriteLine(cldr.ToString());
             // Display names take the text before "(" and append the region. The native region
             // starts as "???" so that Merge refuses to run until the user replaces it.
             if (region != null && language != null) {
-                sysglobl.RegionInfo r = new sysglobl.RegionInfo(region.Name);
+                RegionInfo r = new RegionInfo(region.Name);
                 MergeEnglishRegion.Text = r.EnglishName;
                 MergeNativeRegion.Text = "???";
                 String s = language.NativeName;
@@ -256,7 +256,7 @@ Console.WriteLine(cldr.ToString());
             MergeLanguageList.Items.Clear();
             MergeRegionList.Items.Clear();
             // Only specific cultures are listed, because each must carry a region for RegionInfo.
-            sysglobl.CultureInfo[] cis = sysglobl.CultureInfo.GetCultures(sysglobl.CultureTypes.SpecificCultures);
+            CultureInfo[] cis = CultureInfo.GetCultures(CultureTypes.SpecificCultures);
             for (int i = 0; i < cis.Length; ++i) {
                 MergeLanguageList.Items.Add(cis[i]);
                 MergeRegionList.Items.Add(cis[i]);
@@ -265,20 +265,20 @@ Console.WriteLine(cldr.ToString());
         }
 
         void Merge_Click(Object sender, EventArgs e) {
-            sysglobl.CultureInfo language = (sysglobl.CultureInfo)MergeLanguageList.SelectedItem;
-            sysglobl.CultureInfo regionCi = (sysglobl.CultureInfo)MergeRegionList.SelectedItem;
+            CultureInfo language = (CultureInfo)MergeLanguageList.SelectedItem;
+            CultureInfo regionCi = (CultureInfo)MergeRegionList.SelectedItem;
             if (language == null || regionCi == null) return;
-            sysglobl.RegionInfo region = new sysglobl.RegionInfo(regionCi.Name);
+            RegionInfo region = new RegionInfo(regionCi.Name);
             try {
                 // GetCultureInfo throws ArgumentException for an unknown name; that exception
                 // means the name is free and the merge goes ahead.
-                if (sysglobl.CultureInfo.GetCultureInfo(MergeResult.Text) != null) {
+                if (CultureInfo.GetCultureInfo(MergeResult.Text) != null) {
                     MessageBox.Show(MergeResult.Text + " already registered", "Unable to Merge", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
             } catch (ArgumentException) {
             }
-            sysglobl.CultureAndRegionInfoBuilder cori = new sysglobl.CultureAndRegionInfoBuilder(MergeResult.Text, sysglobl.CultureAndRegionModifiers.None);
+            CultureAndRegionInfoBuilder cori = new CultureAndRegionInfoBuilder(MergeResult.Text, CultureAndRegionModifiers.None);
             cori.LoadDataFromCultureInfo(language);
             cori.LoadDataFromRegionInfo(region);
             cori.CultureEnglishName = MergeEnglishName.Text;
