@@ -132,7 +132,7 @@ namespace customcldr
             String request = "GET " + pageUri + " HTTP/1.1\r\nHost: " + pageUri.Host + "\r\nConnection: Close\r\n\r\n";
             Byte[] requestBytes = ascii.GetBytes(request);
             Byte[] receiveBuffer = new Byte[256];
-            String strGetUpPage = "";
+            String strPage = "";
 
             try
             {
@@ -153,19 +153,19 @@ namespace customcldr
                     }
                     else
                     {
-                        strGetUpPage = "Unable to connect to host";
+                        strPage = "Unable to connect to host";
                         socket = null;
                     }
                 }
 
                 int received = socket.Receive(receiveBuffer, receiveBuffer.Length, SocketFlags.None);
-                strGetUpPage = "Default HTML page on " + pageUri.Host + ":\r\n";
-                strGetUpPage += ascii.GetString(receiveBuffer, 0, received);
+                strPage = "Default HTML page on " + pageUri.Host + ":\r\n";
+                strPage += ascii.GetString(receiveBuffer, 0, received);
 
                 while (received > 0)
                 {
                     received = socket.Receive(receiveBuffer, receiveBuffer.Length, SocketFlags.None);
-                    strGetUpPage += ascii.GetString(receiveBuffer, 0, received);
+                    strPage += ascii.GetString(receiveBuffer, 0, received);
                 }
                 socket.Close();
             }
@@ -185,7 +185,7 @@ namespace customcldr
             {
                 ReportException("Exception", ex);
             }
-            return strGetUpPage;
+            return strPage;
         }
 #endregion
 
