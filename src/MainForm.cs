@@ -7,7 +7,7 @@ using System.Globalization;
 
 namespace customcldr {
     public partial class MainForm : Form {
-        Download dlForm;
+        Download download;
         ArrayList currentversions;
         String[] strFiles;
         CldrLocaleList cultures;
@@ -25,8 +25,8 @@ namespace customcldr {
         }
 
         void GetVersions() {
-            dlForm = new Download(this.URLTextBox.Text, this);
-            dlForm.GetVersions();
+            download = new Download(this.URLTextBox.Text, this);
+            download.GetVersions();
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace customcldr {
         void SetVersion(int i) {
             CldrVersionInfo cvi = (CldrVersionInfo)currentversions[i];
             if (cvi != null) {
-                this.dlForm.SetVersion(cvi);
+                this.download.SetVersion(cvi);
             }
         }
 
@@ -78,7 +78,7 @@ namespace customcldr {
         /// first activation.
         /// </summary>
         void MainForm_Activated(Object sender, EventArgs e) {
-            if (this.dlForm == null) {
+            if (this.download == null) {
                 this.GetVersions();
             }
         }
@@ -278,20 +278,20 @@ Console.WriteLine(cldr.ToString());
                 }
             } catch (ArgumentException) {
             }
-            CultureAndRegionInfoBuilder cori = new CultureAndRegionInfoBuilder(MergeResult.Text, CultureAndRegionModifiers.None);
-            cori.LoadDataFromCultureInfo(language);
-            cori.LoadDataFromRegionInfo(region);
-            cori.CultureEnglishName = MergeEnglishName.Text;
-            cori.CultureNativeName = MergeNativeName.Text;
-            cori.RegionEnglishName = MergeEnglishRegion.Text;
-            cori.RegionNativeName = MergeNativeRegion.Text;
+            CultureAndRegionInfoBuilder carib = new CultureAndRegionInfoBuilder(MergeResult.Text, CultureAndRegionModifiers.None);
+            carib.LoadDataFromCultureInfo(language);
+            carib.LoadDataFromRegionInfo(region);
+            carib.CultureEnglishName = MergeEnglishName.Text;
+            carib.CultureNativeName = MergeNativeName.Text;
+            carib.RegionEnglishName = MergeEnglishRegion.Text;
+            carib.RegionNativeName = MergeNativeRegion.Text;
             // Blocks registration while any "???" placeholder remains in the native region or the
             // native culture name.
-            if (cori.RegionNativeName == "???" || cori.CultureNativeName.IndexOf("???") > 0) {
+            if (carib.RegionNativeName == "???" || carib.CultureNativeName.IndexOf("???") > 0) {
                 MessageBox.Show("Native names need filled in before merging", "Unable to Merge", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            cori.Register();
+            carib.Register();
             // Reloads the lists so the newly registered culture shows up and the result box is
             // cleared.
             LoadMergeLists(); 
