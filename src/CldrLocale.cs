@@ -592,18 +592,18 @@ namespace customcldr
 		/// <summary>
 		/// Use reflection to set one of the internal fields in carib that isn't accessible from .NET code
 		/// </summary>
-		/// <param name="strPropertyName"></param>
+		/// <param name="strFieldName"></param>
 		/// <param name="oValue"></param>
-		void SetCaribPrivateField(string strPropertyName, object oValue)
+		void SetCaribPrivateField(string strFieldName, object oValue)
 		{
 			if (tCarib == null)
 			{
 				tCarib = carib.GetType();
 			}
 
-			FieldInfo pInfo = tCarib.GetField(strPropertyName, BindingFlags.NonPublic | BindingFlags.Instance);
+			FieldInfo fieldInfo = tCarib.GetField(strFieldName, BindingFlags.NonPublic | BindingFlags.Instance);
 			// GetField returns null when the field name is not found, and SetValue then throws.
-			pInfo.SetValue(carib, oValue);
+			fieldInfo.SetValue(carib, oValue);
 
 		}
 
