@@ -393,11 +393,9 @@ namespace customcldr
 			{
 				// Each update starts from the builder's current value. Calling this per ancestor
 				// therefore accumulates the overrides.
-				DateTimeFormatInfo dtfi = data.UpdateGregorian(carib.GregorianDateTimeFormat);
-				carib.GregorianDateTimeFormat = dtfi;
+				carib.GregorianDateTimeFormat = data.UpdateGregorian(carib.GregorianDateTimeFormat);
 
-				NumberFormatInfo nfi = data.UpdateNumberFormats(carib.NumberFormat);
-				carib.NumberFormat = nfi;
+				carib.NumberFormat = data.UpdateNumberFormats(carib.NumberFormat);
 
 				Calendar[] acals = data.UpdateCalendars(carib.AvailableCalendars);
 				if (acals != null)
@@ -410,8 +408,7 @@ namespace customcldr
 			// culture.
 			if (!IsSystemLocale)
 			{
-				TextInfo textInfo = data.UpdateTextInfo(carib.TextInfo);
-				carib.TextInfo = textInfo;
+				carib.TextInfo = data.UpdateTextInfo(carib.TextInfo);
 			}
 
 
@@ -443,10 +440,9 @@ namespace customcldr
 		{
 			// Currently only *NativeName properties are not localizable
 
-			string [] astr = this.NativeCalendarNames();
 			// The calendar names field is reached by reflection because the builder offers no
 			// public setter for it.
-			SetCaribPrivateField("m_calendarNames", astr);
+			SetCaribPrivateField("m_calendarNames", this.NativeCalendarNames());
 
 			if (!IsNeutralLocale)
 			{
@@ -1124,7 +1120,7 @@ namespace customcldr
 			// ancestor that has one.
 			string[] array = new string[23];
 
-			for (int i = 1; i <= 23; i++)
+			for (int i = 1; i <= array.Length; i++)
 			{
 				CldrLocale cldrFind = this;
 

@@ -51,8 +51,7 @@ namespace customcldr
                         }
                         sub = sub.Trim();
                         nextbit += sub;
-                        CldrVersionInfo cvi = new CldrVersionInfo(newVer, nextbit);
-                        versions.Add(cvi);
+                        versions.Add(new CldrVersionInfo(newVer, nextbit));
                     }
                 }
             }
@@ -62,8 +61,7 @@ namespace customcldr
 
         internal void SetVersion(CldrVersionInfo ver)
         {
-            Uri zipFile = ver.Version;
-            zipFile = new Uri(zipFile + "core.zip");
+            Uri zipFile = new Uri(ver.Version + "core.zip");
             String useFileName = zipFile.ToString();
             useFileName = useFileName.Replace(':', '_');
             useFileName = useFileName.Replace('/', '_');

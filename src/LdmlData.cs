@@ -88,7 +88,7 @@ namespace customcldr
 
                 string ss;
                 // Index 0 is Sunday, matching DayOfWeek and the order of the days array.
-                for (int i = 0; i < 7; i++)
+                for (int i = 0; i < days.Length; i++)
                 {
                     XmlNode dayNode = SafeSelectSingleNode(node,
                         "days/dayContext[@type='format']");
@@ -129,7 +129,7 @@ namespace customcldr
 
                 // MonthNames and AbbreviatedMonthNames have 13 entries; only the first 12 are
                 // overwritten and the 13th keeps its value.
-                for (int i = 0; i < 12; i++)
+                for (int i = 0; i < months.Length; i++)
                 {
                     XmlNode monthNode = SafeSelectSingleNode(node,
                             "months/monthContext[@type='format']");
@@ -793,7 +793,7 @@ namespace customcldr
                     if (!string.IsNullOrEmpty(nativeZero))
                     {
                         nativeDigits = new string[10];
-                        for (int i = 0; i < 10; i++)
+                        for (int i = 0; i < nativeDigits.Length; i++)
                         {
                             nativeDigits[i] = nativeZero;
 
@@ -1303,8 +1303,7 @@ namespace customcldr
         {
             try
             {
-                string name = node.Attributes.GetNamedItem(type).InnerText;
-                return name;
+                return node.Attributes.GetNamedItem(type).InnerText;
             }
             catch
             {

@@ -137,8 +137,7 @@ Console.WriteLine(cldr.ToString());
                 if (j > 0) {
                     s = s.Substring(j + 1);
                 }
-                CldrLocale cldr = new CldrLocale(this.strFiles[i], s);
-                cultures.Add(cldr);
+                cultures.Add(new CldrLocale(this.strFiles[i], s));
             }
         }
 
