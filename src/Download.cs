@@ -41,7 +41,7 @@ namespace customcldr
                         p = sub.IndexOf('"');
                         Uri newVer = new Uri(ourURI.ToString() + sub.Substring(0,p));
                         
-                        string nextbit = sub.Substring(0, p-1) + "\t";
+                        string label = sub.Substring(0, p-1) + "\t";
                         p = sub.IndexOf(endAtag);
                         sub = sub.Substring(p + endAtag.Length);
                         p = sub.IndexOf(" -"); 
@@ -50,8 +50,8 @@ namespace customcldr
                             sub = sub.Substring(0, p);
                         }
                         sub = sub.Trim();
-                        nextbit += sub;
-                        versions.Add(new CldrVersionInfo(newVer, nextbit));
+                        label += sub;
+                        versions.Add(new CldrVersionInfo(newVer, label));
                     }
                 }
             }
